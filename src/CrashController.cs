@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CrashController : MonoBehaviour {
+
+
+    public SoundController sound;
+    MyCar car;
+
+    void OnCollisionEnter(Collision collInfo)
+    {
+        if (enabled && collInfo.contacts.Length > 0)
+        {
+            float a = Mathf.Clamp01(collInfo.relativeVelocity.magnitude * 0.08f);
+            a *= Mathf.Clamp01(0.3f + Mathf.Abs(Vector3.Dot(collInfo.relativeVelocity.normalized, collInfo.contacts[0].normal)));
+            a = a * 0.5f + 0.5f;
+            StartCoroutine(sound.Crash(a));
+        }
+    }
+
+
+    void Start()
+    {
+
+        sound = (SoundController)transform.root.GetComponent(typeof(SoundController));
+        car = (MyCar)transform.GetComponent(typeof(MyCar));
+
+
+
+    }
+}
