@@ -1,4 +1,5 @@
 using UnityEngine;
+using ChartboostSDK;
 
 [System.Serializable]
 public class FinishLineScript : MonoBehaviour {
@@ -245,5 +246,11 @@ public class FinishLineScript : MonoBehaviour {
 		}
 	}
 		
+	}
+
+
+	//ads on the last lap
+	void ShowAds (){
+		Chartboost.showInterstitial (CBLocation.Default);
 	}
 }
