@@ -41,11 +41,13 @@ public static class Game {
 			if (frame == 100000)
 				return false;
 			Frame ();
-			string[] shown = { "countdown " + car.Text.text, "lap " + FinishLineScript.Laps + "/" + PlayerPrefs.GetInt ("NumberofLap"), "position " + car.CarPositionText.text, "alert " + car.Alert.text };
-			foreach (string s in shown)
-				if (seen.GetValueOrDefault (s.Split (' ')[0]) != s && !s.EndsWith (" ") && !s.Contains (" /")) {
-					seen[s.Split (' ')[0]] = s;
-					Console.WriteLine ("{0,7:F2}s {1}", Time.time, s);
+			var shown = new Dictionary<string, string> { { "countdown", car.Text.text }, { "position", car.CarPositionText.text },
+				{ "lap", FinishLineScript.Laps + "/" + PlayerPrefs.GetInt ("NumberofLap") }, { "alert", car.Alert.text } };
+			foreach (var text in shown)
+				if (seen.GetValueOrDefault (text.Key) != text.Value) {
+					seen[text.Key] = text.Value;
+					if (!string.IsNullOrEmpty (text.Value))
+						Console.WriteLine ("{0,7:F2}s {1} {2}", Time.time, text.Key, text.Value);
 				}
 		}
 		Show ("Results");

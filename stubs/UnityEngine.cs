@@ -19,9 +19,11 @@ public class Object {
 
 	// a live component on an active object
 	public static Object FindObjectOfType (Type type) {
-		foreach (GameObject go in GameObject.all.ToArray ())
-			if (go.activeInHierarchy && go.GetComponent (type) != null)
-				return go.GetComponent (type);
+		foreach (GameObject go in GameObject.all.ToArray ()) {
+			Component component = go.activeInHierarchy ? go.GetComponent (type) : null;
+			if (component != null)
+				return component;
+		}
 		return null;
 	}
 

@@ -183,7 +183,7 @@ public class RaceTests : UnityTest {
 			return AudioSource.played.Last ().volume;
 		}
 		float[] volumes = { 0.5f, Crash (2, Vector3.up), Crash (10, Vector3.up), Crash (10, -Vector3.forward), Crash (30, -Vector3.forward) };
-		Assert.Equal (volumes.OrderBy (v => v), volumes);
+		Assert.Equal (volumes.Distinct ().OrderBy (v => v), volumes);
 		Assert.Equal (1, volumes[4]);
 	}
 
