@@ -149,8 +149,8 @@ public class MyCar : MonoBehaviour
 		
 		carPositionIndicator = 0;
 		
-		_originalRotX = this.transform.rotation.x;
-		_originalRotZ = this.transform.rotation.z;
+		_originalRotX = this.transform.eulerAngles.x;
+		_originalRotZ = this.transform.eulerAngles.z;
 		_originalPosX = this.transform.position.x;
 		_originalPosY = this.transform.position.y;
 		_originalPosZ = this.transform.position.z;
@@ -564,7 +564,7 @@ public class MyCar : MonoBehaviour
 	{
 		yield return new WaitForSeconds(5);
 		if(myCar.rigidbody.rotation.z > 0.1f || myCar.rigidbody.rotation.z < -0.1f)
-			this.transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, this.transform.rotation.y, _originalRotZ));
+			this.transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, this.transform.eulerAngles.y, _originalRotZ));
 	}
 	
 	public virtual IEnumerator StopCar()
@@ -578,7 +578,7 @@ public class MyCar : MonoBehaviour
 		
 		if(AI_Script.RaceFinishTime != 0)
 		{
-			if(AI_Script.RaceFinishTime == (float)finishedTime || AI_Script.RaceFinishTime == (float)AI_Script1.RaceFinishTime)
+			if(AI_Script.RaceFinishTime == (float)finishedTime || AI_Script.RaceFinishTime == (float)AI_Script1.RaceFinishTime || AI_Script.RaceFinishTime == AI_Script2.RaceFinishTime || AI_Script.RaceFinishTime == AI_Script3.RaceFinishTime)
 				AI_Script.RaceFinishTime += 0.05f;
 		
 		    positionArray[0] = AI_Script.RaceFinishTime;
@@ -588,7 +588,7 @@ public class MyCar : MonoBehaviour
 		
 		if(AI_Script1.RaceFinishTime != 0)
 		{
-		    if(AI_Script1.RaceFinishTime == (float)finishedTime)
+		    if(AI_Script1.RaceFinishTime == (float)finishedTime || AI_Script1.RaceFinishTime == AI_Script2.RaceFinishTime || AI_Script1.RaceFinishTime == AI_Script3.RaceFinishTime)
 			AI_Script1.RaceFinishTime += 0.06f;
 		
 		    positionArray[1] = AI_Script1.RaceFinishTime;
@@ -598,7 +598,7 @@ public class MyCar : MonoBehaviour
 		
 		if(AI_Script2.RaceFinishTime != 0)
 		{
-		   if(AI_Script2.RaceFinishTime == (float)finishedTime)
+		   if(AI_Script2.RaceFinishTime == (float)finishedTime || AI_Script2.RaceFinishTime == AI_Script3.RaceFinishTime)
 			AI_Script2.RaceFinishTime += 0.07f;
 		
 		   positionArray[2] = AI_Script2.RaceFinishTime;

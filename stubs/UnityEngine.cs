@@ -156,7 +156,15 @@ public class Transform : Component {
 		get { return parent == null ? localRotation : parent.rotation * localRotation; }
 		set { localRotation = parent == null ? value : Quaternion.Inverse (parent.rotation) * value; }
 	}
-	public Vector3 eulerAngles { set { rotation = Quaternion.Euler (value); } }
+	// degrees from 0 to 360, undoing Quaternion.Euler's turns: y and x from forward, z from the right's and up's heights
+	public Vector3 eulerAngles {
+		get {
+			Vector3 f = forward, right = rotation * new Vector3 (1, 0, 0);
+			return new Vector3 (Degrees (Math.Asin (-Math.Max (-1, Math.Min (1, f.y)))), Degrees (Math.Atan2 (f.x, f.z)), Degrees (Math.Atan2 (right.y, up.y)));
+		}
+		set { rotation = Quaternion.Euler (value); }
+	}
+	private static float Degrees (double radians) { return (float)((radians * 180 / Math.PI + 360) % 360); }
 	public Vector3 up { get { return rotation * Vector3.up; } }
 	public Vector3 forward { get { return rotation * Vector3.forward; } }
 

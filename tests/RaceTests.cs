@@ -88,6 +88,17 @@ public class RaceTests : UnityTest {
 	}
 
 	[Fact]
+	public void OpponentsThatFinishInTheSameFrameAreAllRanked () {
+		MyCar car = Go (1);
+		Game.Frame (10);
+		AI_Script.RaceFinishTime = AI_Script1.RaceFinishTime = AI_Script2.RaceFinishTime = AI_Script3.RaceFinishTime = 6;
+		Drive (car, "Mid-track", "Lap CheckPoint", "Finish Line");
+		string[] names = GUI.drawn.Where (d => d.rect.x == 120).Select (d => d.text).ToArray ();
+		Assert.Equal (new[] { "Alex", "Casey", "Jordan", "Sam" }, names.Take (4).OrderBy (n => n));
+		Assert.Equal ("Player", names[4]);
+	}
+
+	[Fact]
 	public void CheckpointsMoveTheCarsPlaceSteerWrongWayTheResetAndTheWayBackOnTrack () {
 		MyCar car = Go ();
 		Drive (car, "Waypoint 0", "Waypoint 1", "Waypoint 2");
@@ -103,6 +114,10 @@ public class RaceTests : UnityTest {
 		car.transform.position = new Vector3 (500, 0, 500);
 		car.SendMessage ("OnTriggerEnter", Game.Make ("TerrainAndTrees", typeof(Collider)).GetComponent (typeof(Collider)));
 		Near (point.position, car.transform.position);
+		car.transform.rotation = Quaternion.Euler (0, 90, 60);
+		car.SendMessage ("resetCar");
+		Near (new Vector3 (1, 0, 0), car.transform.forward);
+		Near (Vector3.up, car.transform.up);
 	}
 
 	[Fact]
