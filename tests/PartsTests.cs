@@ -58,7 +58,7 @@ public class PartsTests : UnityTest {
 	[Fact]
 	public void TheSpriteIsPlacedForTheScreenShowsItsFramesInTurnAndHidesOnAnUnknownScreen () {
 		Screen.width = 800;
-		GameObject sprite = Game.Make ("Sprite", typeof(Renderer), typeof(b));
+		GameObject sprite = Game.Make ("Sprite", typeof(Renderer), typeof(SpriteAnimation));
 		sprite.SendMessage ("Start");
 		Near (new Vector3 (-13.27549f, -10.22759f, -11.69556f), sprite.transform.localPosition);
 		Near (new Vector3 (0.1175097f, 0.05862383f, 0.1160169f), sprite.transform.localScale);
@@ -68,7 +68,7 @@ public class PartsTests : UnityTest {
 		Assert.Equal (new Vector2 (0.75f, 0.5f), sprite.renderer.material.GetTextureOffset ("_MainTex"));
 		Assert.Equal (new Vector2 (0.25f, 0.25f), sprite.renderer.material.GetTextureScale ("_MainTex"));
 		Screen.width = 1000;
-		GameObject other = Game.Make ("Sprite", typeof(Renderer), typeof(b));
+		GameObject other = Game.Make ("Sprite", typeof(Renderer), typeof(SpriteAnimation));
 		other.SendMessage ("Start");
 		Assert.False (other.activeSelf);
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class b : MonoBehaviour{
+public class SpriteAnimation : MonoBehaviour{
 	public int colCount =  4;
 	public int rowCount =  4;
 	public int rowNumber = 0;
