@@ -7,11 +7,9 @@ public class DrawWaypointGizmos_Script : MonoBehaviour {
 	void OnDrawGizmos () {
 
 
-		Component[] T_ChildTransfrom = gameObject.GetComponentsInChildren (typeof(Transform));
-		Transform childTransform;
-		foreach (Transform childTransform_loopVariable in T_ChildTransfrom) {
+		Component[] childTransforms = gameObject.GetComponentsInChildren (typeof(Transform));
+		foreach (Transform childTransform in childTransforms) {
 
-			childTransform = childTransform_loopVariable;
 			Gizmos.DrawSphere (childTransform.position, 1);
 		}
 
