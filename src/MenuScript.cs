@@ -152,7 +152,7 @@ public virtual void DisplaySelectedCar(){
 if(GUI.RepeatButton(new Rect(scale.x+415,scale.y+645,raceBtnTexture.width-150,raceBtnTexture.height),raceBtnTexture)){
 myFxSound.SendMessage("buttonPressed_Race");
 
-GUI.DrawTexture(new Rect(scale.x+420,scale.y+662,raceBtnSelectorTexture.width-160,raceBtnSelectorTexture.height-32),(Texture)raceBtnSelectorTexture);
+GUI.DrawTexture(new Rect(scale.x+420,scale.y+662,raceBtnSelectorTexture.width-160,raceBtnSelectorTexture.height-32),raceBtnSelectorTexture);
 	
 	if(PlayerPrefs.GetInt("SelectedTrack") == 0)
 	Loading.levelName = "CarScene";
@@ -168,50 +168,50 @@ Loading.levelName = "Map3";
 
 if(PlayerPrefs.GetInt("CarNumber") == 0){
 
-GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),(Texture)carTexture1);
-GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,73,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,73,texture.height-1),(Texture)	texture);
-GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,73,texture.height-1),(Texture)	texture);
+GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),carTexture1);
+GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,73,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,73,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,73,texture.height-1),texture);
 }
 
 if(PlayerPrefs.GetInt("CarNumber") == 1){
-GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,320,220),(Texture)carTexture2);
-GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,73,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,73,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,73,texture.height-1),(Texture)texture);
+GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,320,220),carTexture2);
+GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,73,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,73,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,73,texture.height-1),texture);
 
 }
 
 if(PlayerPrefs.GetInt("CarNumber") == 2){
 
-GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,320,220),(Texture)carTexture3);
-GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,73,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,73,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,73,texture.height-1),(Texture)texture);
+GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,320,220),carTexture3);
+GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,73,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,73,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,73,texture.height-1),texture);
 
 }
 if(PlayerPrefs.GetInt("CarNumber") == 3){
 
-GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),(Texture)carTexture4);
-GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,145,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,145,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,145,texture.height-1),(Texture)texture);
+GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),carTexture4);
+GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,145,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,145,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,145,texture.height-1),texture);
 
 }
 if(PlayerPrefs.GetInt("CarNumber") == 4){
 
-GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),(Texture)carTexture5);
-GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,220,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,220,texture.height-1),(Texture)	texture);
-GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,220,texture.height-1),(Texture)texture);
+GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),carTexture5);
+GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,220,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,220,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,220,texture.height-1),texture);
 
 }
 if(PlayerPrefs.GetInt("CarNumber") == 5){
 
-GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),(Texture)carTexture6);
-GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,220,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,220,texture.height-1),(Texture)texture);
-GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,220,texture.height-1),(Texture)texture);
+GUI.DrawTexture(new Rect(scale.x+0,scale.y+460,350,250),carTexture6);
+GUI.DrawTexture(new Rect(scale.x+385,scale.y+520,220,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+402,scale.y+574,220,texture.height-1),texture);
+GUI.DrawTexture(new Rect(scale.x+418,scale.y+626,220,texture.height-1),texture);
 
 }
 	GUI.skin=updateSkin;
@@ -221,14 +221,14 @@ public virtual void DisplayTracks(){
 	//tracks
 
 	if(PlayerPrefs.GetInt("SelectedTrack") == 0){
-		GUI.Button(new Rect(trackTexturePosX,trackTexturePosY,400,400),(Texture)trackTexture1, GUIStyle.none);
+		GUI.Button(new Rect(trackTexturePosX,trackTexturePosY,400,400),trackTexture1, GUIStyle.none);
 		GUI.Label(new Rect(titleLabelPosX,titleLabelPosY,1000,1000), "Mountain Valley");
 		GUI.Label(new Rect(NumberofLapPosX,NumberofLapPosY,600,600), PlayerPrefs.GetInt("NumberofLap").ToString());
 		GUI.Label(new Rect(fourPosX,fourPosY,600,600), "4");
 		GUI.Label(new Rect(kmPosX,kmPosY,600,600), "2.05 Km");
 	}
 	else if(PlayerPrefs.GetInt("SelectedTrack") == 1){
-		GUI.Button(new Rect(trackTexturePosX,trackTexturePosY,400,400),(Texture)trackTexture2, GUIStyle.none);
+		GUI.Button(new Rect(trackTexturePosX,trackTexturePosY,400,400),trackTexture2, GUIStyle.none);
 		GUI.Label(new Rect(titleLabelPosX,titleLabelPosY,1000,1000), "Desert");
 
 		GUI.Label(new Rect(NumberofLapPosX,NumberofLapPosY,600,600), PlayerPrefs.GetInt("NumberofLap").ToString());
@@ -236,7 +236,7 @@ public virtual void DisplayTracks(){
 		GUI.Label(new Rect(kmPosX,kmPosY,600,600), "3.5 Km");
 	}
 	else if(PlayerPrefs.GetInt("SelectedTrack") == 2){
-		GUI.Button(new Rect(trackTexturePosX,trackTexturePosY,400,400),(Texture)trackTexture3, GUIStyle.none);
+		GUI.Button(new Rect(trackTexturePosX,trackTexturePosY,400,400),trackTexture3, GUIStyle.none);
 		GUI.Label(new Rect(titleLabelPosX,titleLabelPosY,1000,1000), "City");
 		
 		GUI.Label(new Rect(NumberofLapPosX,NumberofLapPosY,600,600), PlayerPrefs.GetInt("NumberofLap").ToString());

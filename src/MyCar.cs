@@ -415,7 +415,7 @@ public class MyCar : MonoBehaviour
 	   			{
 		   			if(gameFinished == false && gamePause == false)
 					{
-						brakeLights.SetFloat("_Intensity", Mathf.Abs(1.0f));
+						brakeLights.SetFloat("_Intensity", 1.0f);
 						Auto = false;
 						
 						Value = -1f;
@@ -432,7 +432,7 @@ public class MyCar : MonoBehaviour
 				}
 				else
 				{
-						brakeLights.SetFloat("_Intensity", Mathf.Abs(0f));
+						brakeLights.SetFloat("_Intensity", 0f);
 						SkiddingScript.skidAt = 12;
 						
 						if(PlayerPrefs.GetInt("tranmission") == 1)
@@ -578,7 +578,7 @@ public class MyCar : MonoBehaviour
 		
 		if(AI_Script.RaceFinishTime != 0)
 		{
-			if(AI_Script.RaceFinishTime == (float)finishedTime || AI_Script.RaceFinishTime == (float)AI_Script1.RaceFinishTime || AI_Script.RaceFinishTime == AI_Script2.RaceFinishTime || AI_Script.RaceFinishTime == AI_Script3.RaceFinishTime)
+			if(AI_Script.RaceFinishTime == (float)finishedTime || AI_Script.RaceFinishTime == AI_Script1.RaceFinishTime || AI_Script.RaceFinishTime == AI_Script2.RaceFinishTime || AI_Script.RaceFinishTime == AI_Script3.RaceFinishTime)
 				AI_Script.RaceFinishTime += 0.05f;
 		
 		    positionArray[0] = AI_Script.RaceFinishTime;
@@ -755,7 +755,7 @@ public class MyCar : MonoBehaviour
 		yield return new WaitForSeconds(2);
 		
 		transform.position = new Vector3(_originalPosX, _originalPosY, _originalPosZ);
-		transform.position = new Vector3(checkPoints.playerTransform.position.x, checkPoints.playerTransform.position.y, checkPoints.playerTransform.position.z);
+		transform.position = checkPoints.playerTransform.position;
 	}
 	
 	public virtual IEnumerator IEnumerator()
