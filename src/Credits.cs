@@ -53,7 +53,7 @@ public class Credits : MonoBehaviour {
 	// substitute matrix - only scale is altered from standard
 	GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 
-	GUI.Box (new Rect (0,0,1024,768), string.Empty);
+	GUI.Box (new Rect (0,0,originalWidth,originalHeight), string.Empty);
 
 
 	

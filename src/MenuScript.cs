@@ -92,7 +92,7 @@ public int kmPosY;
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 
 GUI.skin = bgSkin;
-GUI.Box(new Rect(0,0,1024,768),"");
+GUI.Box(new Rect(0,0,originalWidth,originalHeight),"");
 
 if(GUI.Button(new Rect(scale.x+793,scale.y+132,texture1.width,texture1.height),texture1,"")){
 

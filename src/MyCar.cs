@@ -388,7 +388,7 @@ public class MyCar : MonoBehaviour
 			AudioListener.pause = false;
 			if(gameFinished == false)
 			{
-				GUI.Box(new Rect(scale.x + 1, scale.y, 1024, 768), string.Empty);
+				GUI.Box(new Rect(scale.x + 1, scale.y, originalWidth, originalHeight), string.Empty);
 				
 				if(PlayerPrefs.GetInt("tranmission") == 0)
 	   			if(GUI.RepeatButton(new Rect(scale.x + 885, scale.y + 570, 95, 173), string.Empty))
@@ -473,7 +473,7 @@ public class MyCar : MonoBehaviour
 		  	 Speedo.game = true;
 		  	 GUI.skin = resetSkin;
 		  	 
-		  	 GUI.Box(new Rect(0, 0, 1024, 768), string.Empty);
+		  	 GUI.Box(new Rect(0, 0, originalWidth, originalHeight), string.Empty);
 		  	 GUI.skin = finishSkin;
 		  	 
 		  	 
