@@ -11,7 +11,7 @@ public class MyCar : MonoBehaviour
 	public WheelCollider RareLeftWheel; 											//Wheel Collider for Rare Left wheel of GameObject.
 	public WheelCollider RareRightWheel;											//Wheel Collider for Rare Right wheel of GameObject.
 	 
-	 private float Value;
+	 private float ThrottleInput;
 	 public GameObject myCar;														//Refrence of the Car
 	 public static bool Go;															// Bool value to dertermine Start of car
 	 
@@ -25,13 +25,13 @@ public class MyCar : MonoBehaviour
      private float MinEngineRPM = 1000.0f;											//Store MIN Engine RPM
      private float EngineRPM;														//Set Engine RPM
 	
-     private	int AccelerateVal = 35;													//Acceleration votage of car
+     private	int SteerFactor = 35;													//Steering factor of car
 	
 	 public TextMesh Text;															//Count Down
 	 private float _originalRotX, _originalRotZ;									//Store Original Rotation of car
 	 private float _originalPosX, _originalPosY, _originalPosZ;						//Store Original position of car
 	
-	 private int a = 0;																//Stores start time of race
+	 private int startTime = 0;														//Stores start time of race
 	 private int time = 0;															//Stores offset from start time of race and present time of race
 	
 	public Font textFont2;
@@ -84,13 +84,13 @@ public class MyCar : MonoBehaviour
 	public Transform backRightWheel;
 	
 	Array				 positionArray = new Array();
-	Hashtable			 newHash = new Hashtable();
+	Hashtable			 namesByTime = new Hashtable();
 	object				 finishedTime;
 	AI_Script 			 AICar;
 	AI_Script1			 AICar2;
 	AI_Script2			 AICar3;
 	AI_Script3			 AICar4;
-	MiniCameraScript	 miniCamer;
+	MiniCameraScript	 miniCamera;
 	
 	public	static bool	 gamePause;
 	
@@ -110,7 +110,7 @@ public class MyCar : MonoBehaviour
 	public GUISkin		trophySkin;
 	private	bool		showTrophy = false;
 	
-	Array				CarPosition = new Array();
+	Array				opponentPositions = new Array();
 	private bool		displayCarPosition;
 	private FXSound		myFxSound;
 	
@@ -155,7 +155,7 @@ public class MyCar : MonoBehaviour
 		_originalPosY = this.transform.position.y;
 		_originalPosZ = this.transform.position.z;
 		
-		a = (int)Time.time;
+		startTime = (int)Time.time;
 		
 		startPos = this.transform.position;
 	
@@ -163,9 +163,9 @@ public class MyCar : MonoBehaviour
 		AICar2 = (AI_Script1) FindObjectOfType(typeof(AI_Script1));
 		AICar3 = (AI_Script2) FindObjectOfType(typeof(AI_Script2));
 		AICar4 = (AI_Script3) FindObjectOfType(typeof(AI_Script3));
-		miniCamer = (MiniCameraScript) FindObjectOfType(typeof(MiniCameraScript));
+		miniCamera = (MiniCameraScript) FindObjectOfType(typeof(MiniCameraScript));
 		
-		AccelerateVal = 35;
+		SteerFactor = 35;
 		
 		int carNumber = PlayerPrefs.GetInt("CarNumber");
 		
@@ -218,13 +218,13 @@ public class MyCar : MonoBehaviour
 	{
 		if(!CarCamera.gameRunning)
 		{
-			a = (int)Time.time;
+			startTime = (int)Time.time;
 		}
 		else
 		{
 			if (Go == false)
 			{
-				time = (int)(Time.time - a);
+				time = (int)(Time.time - startTime);
 				Text.text = time.ToString();
 				
 				if(time == 4)
@@ -240,7 +240,7 @@ public class MyCar : MonoBehaviour
 			if (Go == true)
 			{
 				if (Auto == true)
-					Value = 1.0f;
+					ThrottleInput = 1.0f;
 				
 				if(gameFinished == false)
 				{
@@ -255,7 +255,7 @@ public class MyCar : MonoBehaviour
 						Alert.text = string.Empty;
 					}
 				}
-				timeCount = Time.time - time - a;
+				timeCount = Time.time - time - startTime;
 				
 				min = (int)(timeCount / 60f);
 			  	sec = (int)(timeCount % 60f);
@@ -292,17 +292,17 @@ public class MyCar : MonoBehaviour
 				{
 					if(!(v.x >= (0.15f) || v.x <= (-0.15f)))
 					{
-						FrontLeftWheel.steerAngle = AccelerateVal * v.x;
-						FrontRightWheel.steerAngle = AccelerateVal * v.x;
+						FrontLeftWheel.steerAngle = SteerFactor * v.x;
+						FrontRightWheel.steerAngle = SteerFactor * v.x;
 					}
 				}
 				else 
 				{
-					FrontLeftWheel.steerAngle = AccelerateVal * v.x;
-					FrontRightWheel.steerAngle = AccelerateVal * v.x;
+					FrontLeftWheel.steerAngle = SteerFactor * v.x;
+					FrontRightWheel.steerAngle = SteerFactor * v.x;
 				}
-				FrontLeftWheel.motorTorque = ((EngineTorque /GearRatio[CurrentGear]) * Value);
-				FrontRightWheel.motorTorque = ((EngineTorque /GearRatio[CurrentGear]) * Value);
+				FrontLeftWheel.motorTorque = ((EngineTorque /GearRatio[CurrentGear]) * ThrottleInput);
+				FrontRightWheel.motorTorque = ((EngineTorque /GearRatio[CurrentGear]) * ThrottleInput);
 				
 				if(gameFinished == false)
 				if(!(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer))
@@ -394,9 +394,9 @@ public class MyCar : MonoBehaviour
 	   			if(GUI.RepeatButton(new Rect(scale.x + 885, scale.y + 570, 95, 173), string.Empty))
 				{
 					if(gameFinished == false && gamePause == false)
-						Value = 1f;
+						ThrottleInput = 1f;
 				}
-		   		else Value = 0;
+		   		else ThrottleInput = 0;
 	   		
 	   			GUI.skin = pauseSkin;
 	   			if(GUI.RepeatButton(new Rect(scale.x + -1, scale.y + 450, 64, 64), string.Empty))
@@ -418,7 +418,7 @@ public class MyCar : MonoBehaviour
 						brakeLights.SetFloat("_Intensity", 1.0f);
 						Auto = false;
 						
-						Value = -1f;
+						ThrottleInput = -1f;
 						if(hasWheelContact == true)
 						{
 							if(Go == true)
@@ -496,11 +496,11 @@ public class MyCar : MonoBehaviour
 		  	 GUI.skin = brakeSkin;
 		  	 
 		  	 
-		  	GUI.Label(new Rect(120,192, 500, 200), newHash[positionArray[0]].ToString());
-			GUI.Label(new Rect(120,257, 500, 200), newHash[positionArray[1]].ToString());
-    		GUI.Label(new Rect(120,326, 500, 200), newHash[positionArray[2]].ToString());
-    		GUI.Label(new Rect(120,393, 500, 200), newHash[positionArray[3]].ToString());
-    		GUI.Label(new Rect(120,458, 500, 200), newHash[positionArray[4]].ToString());
+		  	GUI.Label(new Rect(120,192, 500, 200), namesByTime[positionArray[0]].ToString());
+			GUI.Label(new Rect(120,257, 500, 200), namesByTime[positionArray[1]].ToString());
+    		GUI.Label(new Rect(120,326, 500, 200), namesByTime[positionArray[2]].ToString());
+    		GUI.Label(new Rect(120,393, 500, 200), namesByTime[positionArray[3]].ToString());
+    		GUI.Label(new Rect(120,458, 500, 200), namesByTime[positionArray[4]].ToString());
 		  	
 			float timeNew;
 			timeNew = (float)positionArray[0];
@@ -619,12 +619,12 @@ public class MyCar : MonoBehaviour
 		positionArray[4] = finishedTime;
 		
 		
-		newHash.Add(positionArray[4], "Player");
+		namesByTime.Add(positionArray[4], "Player");
 		
-		newHash.Add(positionArray[0], "Alex");
-		newHash.Add(positionArray[1], "Sam");
-		newHash.Add(positionArray[2], "Jordan");
-		newHash.Add(positionArray[3], "Casey");
+		namesByTime.Add(positionArray[0], "Alex");
+		namesByTime.Add(positionArray[1], "Sam");
+		namesByTime.Add(positionArray[2], "Jordan");
+		namesByTime.Add(positionArray[3], "Casey");
 		
 		positionArray.sort();
 		
@@ -676,37 +676,37 @@ public class MyCar : MonoBehaviour
 	{
 		if(poistionDisplay == true)
 		{
-			CarPosition[0] = AI_Script.carPosition;
-			CarPosition[1] = AI_Script1.carPosition;
-			CarPosition[2] = AI_Script2.carPosition;
-			CarPosition[3] = AI_Script3.carPosition;
-			CarPosition.sort();
+			opponentPositions[0] = AI_Script.carPosition;
+			opponentPositions[1] = AI_Script1.carPosition;
+			opponentPositions[2] = AI_Script2.carPosition;
+			opponentPositions[3] = AI_Script3.carPosition;
+			opponentPositions.sort();
 			
-			int i = (int)CarPosition[0];
-			int j = (int)CarPosition[1];
-			int k = (int)CarPosition[2];
-			int me = (int)CarPosition[3];
+			int lastOpponent = (int)opponentPositions[0];
+			int thirdOpponent = (int)opponentPositions[1];
+			int secondOpponent = (int)opponentPositions[2];
+			int leadingOpponent = (int)opponentPositions[3];
 			
-			if(carPositionIndicator > me)
+			if(carPositionIndicator > leadingOpponent)
 			{
 				CarPositionText.text = "1/5";
 			}
-			if(carPositionIndicator < i)
+			if(carPositionIndicator < lastOpponent)
 			{
 				if(gameFinished == false)
 					CarPositionText.text = "5/5";
 				else
 					CarPositionText.text = string.Empty;
 			}
-			if(carPositionIndicator < me && carPositionIndicator > k)
+			if(carPositionIndicator < leadingOpponent && carPositionIndicator > secondOpponent)
 			{
 				CarPositionText.text = "2/5";
 			}
-			if(carPositionIndicator < k && carPositionIndicator > j)
+			if(carPositionIndicator < secondOpponent && carPositionIndicator > thirdOpponent)
 			{
 				CarPositionText.text = "3/5";
 			}
-			if(carPositionIndicator < j && carPositionIndicator > i)
+			if(carPositionIndicator < thirdOpponent && carPositionIndicator > lastOpponent)
 			{
 				CarPositionText.text = "4/5";
 			}
@@ -716,9 +716,9 @@ public class MyCar : MonoBehaviour
 		else CarPositionText.text = string.Empty;
 	}
 	
-	public virtual void UpDateLap(int a)
+	public virtual void UpDateLap(int lap)
 	{
-		LapCount.text = a.ToString();
+		LapCount.text = lap.ToString();
 
        min = (int)(timeCount / 60f);
 	   sec = (int)(timeCount % 60f);
