@@ -11,10 +11,10 @@ public class CrashController : MonoBehaviour {
     {
         if (enabled && collInfo.contacts.Length > 0)
         {
-            float a = Mathf.Clamp01(collInfo.relativeVelocity.magnitude * 0.08f);
-            a *= Mathf.Clamp01(0.3f + Mathf.Abs(Vector3.Dot(collInfo.relativeVelocity.normalized, collInfo.contacts[0].normal)));
-            a = a * 0.5f + 0.5f;
-            StartCoroutine(sound.Crash(a));
+            float volume = Mathf.Clamp01(collInfo.relativeVelocity.magnitude * 0.08f);
+            volume *= Mathf.Clamp01(0.3f + Mathf.Abs(Vector3.Dot(collInfo.relativeVelocity.normalized, collInfo.contacts[0].normal)));
+            volume = volume * 0.5f + 0.5f;
+            StartCoroutine(sound.Crash(volume));
         }
     }
 

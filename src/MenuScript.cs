@@ -20,7 +20,7 @@ public class MenuScript : MonoBehaviour {
 
 	public Texture ctexture1;
 
-	Texture tempTexture1;
+	Texture originalTexture1;
 
 	public GUISkin bgSkin;
 	public GUISkin skin;
@@ -77,7 +77,7 @@ public int kmPosY;
 		Handheld.StopActivityIndicator ();
 		if(PlayerPrefs.GetInt("NumberofLap") == 0)
 			PlayerPrefs.SetInt("NumberofLap", 3);
-		tempTexture1 = texture1;
+		originalTexture1 = texture1;
 
 	}
 	
@@ -87,7 +87,7 @@ public int kmPosY;
 		GUI.skin = skin;
 
 		scale = new Vector3(Screen.width / originalWidth, Screen.height / originalHeight, 1);
-		Matrix4x4 temp = GUI.matrix;
+		Matrix4x4 svMat = GUI.matrix;
 
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 
@@ -132,7 +132,7 @@ myFxSound.SendMessage("buttonPressed_Menu");
 if(selGridInt == 0)
 texture1 = ctexture1;
 else
-texture1 = tempTexture1;
+texture1 = originalTexture1;
 
 
 GUI.skin =raceSkin;
@@ -143,7 +143,7 @@ DisplayTracks();
 }
 GUI.Label(new Rect(scale.x+900,scale.y+15,350,200),PlayerPrefs.GetInt("Toatal Coins").ToString());
 GUI.Label(new Rect(scale.x+960,scale.y+60,350,200),PlayerPrefs.GetInt("Race Wins").ToString());
-GUI.matrix = temp;
+GUI.matrix = svMat;
 	}
 
 public virtual void DisplaySelectedCar(){
@@ -385,23 +385,21 @@ public virtual IEnumerator IEnumerator(){
 	
 public virtual void updateBtnsVisible(){
 		
-	int temp = PlayerPrefs.GetInt("CarNumber");
+	int carNumber = PlayerPrefs.GetInt("CarNumber");
 	
-	if(temp == 0)
+	if(carNumber == 0)
 	{
 	   if(PlayerPrefs.GetInt("Car1 Acceleration")==426) updateVisible1=false;
 	   if(PlayerPrefs.GetInt("Car1 Speed")==426) updateVisible2=false;
 	   if(PlayerPrefs.GetInt("Car1 Brakes")==426)updateVisible3=false;
 	}
-		int temp1=PlayerPrefs.GetInt("CarNumber");
-	if(temp1==1)
+	if(carNumber==1)
 	{	
 	   if(PlayerPrefs.GetInt("Car2 Acceleration")==426) updateVisible1=false;
 	   if(PlayerPrefs.GetInt("Car2 Speed")==426) updateVisible2=false;
 	   if(PlayerPrefs.GetInt("Car2 Brakes")==426)updateVisible3=false;
 	}
-	int temp2=PlayerPrefs.GetInt("CarNumber");
-	if(temp2==2)
+	if(carNumber==2)
 	{
 	   if(PlayerPrefs.GetInt("Car3 Acceleration")==426) updateVisible1=false;
 	   if(PlayerPrefs.GetInt("Car3 Speed")==426) updateVisible2=false;
