@@ -502,8 +502,7 @@ public class MyCar : MonoBehaviour
     		GUI.Label(new Rect(120,393, 500, 200), namesByTime[positionArray[3]].ToString());
     		GUI.Label(new Rect(120,458, 500, 200), namesByTime[positionArray[4]].ToString());
 		  	
-			float timeNew;
-			timeNew = (float)positionArray[0];
+			float timeNew = (float)positionArray[0];
 		   	var min = (int)(timeNew / 60f);
 		   	var sec = (int)(timeNew % 60f);
 		   	var fraction = (int)((timeNew * 100) % 100f);
